@@ -36,16 +36,17 @@ public static class consola
         menu.aceptar = new GameObject("aceptar").AddComponent<AudioSource>();
     }
 
-    static GameObject Objeto(string nombre, float x = 0, float y = 0, string tag = "Untagged")
+    static GameObject Objeto(string nombre, float x = 0, float y = 0)
     {
-        var o = new GameObject(nombre) { tag = tag };
+        var o = new GameObject(nombre);
         o.transform.position = new Vector3(x, y);
         return o;
     }
 
     static GameObject Pared(string nombre, string tag, float x, float y)
     {
-        var o = Objeto(nombre, x, y, tag);
+        var o = Objeto(nombre, x, y);
+        o.tag = tag;
         o.AddComponent<Collider>();
         return o;
     }

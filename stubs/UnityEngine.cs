@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine, which can't be had here: only the members that src/ calls, and Motor,
-// the little that a host needs to lay out scenes, run frames and read back what happened.
+// Stand-in for the Unity engine: only the members that src/ calls, and Motor, which a host drives.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -142,8 +141,7 @@ namespace UnityEngine
 
         static List<MonoBehaviour> Activos() => objetos.Where(o => o.activeSelf).SelectMany(o => o.componentes.OfType<MonoBehaviour>()).ToList();
 
-        // One frame: Start where not yet called, then what the physics or the UI delivers, Update,
-        // the coroutines that are due, and last the scene that LoadScene asked for.
+        // Start, then what the physics or the UI delivers, Update, the coroutines due, LoadScene.
         public static void Frame(float dt, Action contacto = null)
         {
             tiempo += dt;
