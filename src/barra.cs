@@ -20,8 +20,7 @@ public class barra : MonoBehaviour
     {
         
         ejeX = Input.GetAxis("Horizontal");
-        Vector3 Move1 = new Vector3(ejeX,0);
-        moverbarra.Translate(Move1 * velocidad * Time.deltaTime);
+        moverbarra.Translate(new Vector3(ejeX,0) * velocidad * Time.deltaTime);
 
         // Bounds are world units: x stays within -7..7 with the default padding of 1, and y and z
         // within -4..4.
